@@ -54,13 +54,12 @@ namespace UnityEngine
 
 		public Vector3 localEulerAngles {
 			get { return angles; }
-			set { angles = new Vector3((value.x % 360 + 360) % 360, (value.y % 360 + 360) % 360, (value.z % 360 + 360) % 360); }
+			set { angles = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z)); }
 		}
 
-		public Quaternion rotation {
-			get { return Quaternion.Euler(angles.x, angles.y, angles.z); }
-			set { localEulerAngles = value.eulerAngles; }
-		}
+		public Quaternion rotation { set { localEulerAngles = value.eulerAngles; } }
+
+		static float Wrap(float degrees) { return (degrees % 360 + 360) % 360; }
 
 		// Unity turns by z, then x, then y
 		public Vector3 up {
