@@ -111,6 +111,7 @@ public static class Player
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		Func<int, float> f = i => float.Parse(w[i]);
+		Func<KeyCode> key = () => Enum.Parse<KeyCode>(w[1], true);
 		switch (w.FirstOrDefault()) {
 			case "load": Load(int.Parse(w[1])); break;
 			case "axis": Input.axes[w[1]] = f(2); break;
@@ -119,8 +120,8 @@ public static class Player
 				stick.horizontal = f(2);
 				stick.vertical = f(3);
 				break;
-			case "press": Input.held.Add(Enum.Parse<KeyCode>(w[1], true)); Input.pressed.Add(Enum.Parse<KeyCode>(w[1], true)); break;
-			case "release": Input.held.Remove(Enum.Parse<KeyCode>(w[1], true)); break;
+			case "press": Input.held.Add(key()); Input.pressed.Add(key()); break;
+			case "release": Input.held.Remove(key()); break;
 			case "click": Call("ClickButton", w.Skip(1).ToArray()); break;
 			case "type":
 				GameObject.Find("InputField").transform.FindChild("Text").GetComponent<Text>().text = string.Join(" ", w.Skip(1));
@@ -157,11 +158,10 @@ public static class Player
 	static string Describe(GameObject g, string indent)
 	{
 		string s = "";
+		Func<string, Vector3, string> where = (label, v) => v.Equals(new Vector3()) ? "" : indent + label + " " + v + "\n";
 		foreach (Component c in g.components) {
 			s += c switch {
-				Transform t => (t.position.Equals(new Vector3()) ? "" : indent + "position " + t.position + "\n")
-					+ (t.localPosition.Equals(new Vector3()) ? "" : indent + "localPosition " + t.localPosition + "\n")
-					+ (t.localEulerAngles.Equals(new Vector3()) ? "" : indent + "angles " + t.localEulerAngles + "\n"),
+				Transform t => where("position", t.position) + where("localPosition", t.localPosition) + where("angles", t.localEulerAngles),
 				Text x => indent + "text \"" + x.text?.Replace("\r", "\\r").Replace("\n", "\\n") + "\" color " + x.color + "\n",
 				Image i => indent + "sprite " + i.sprite?.name + "\n",
 				CanvasGroup cg => indent + "alpha " + cg.alpha + "\n",
