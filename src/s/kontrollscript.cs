@@ -81,9 +81,7 @@ public class kontrollscript : MonoBehaviour {
 
 	public void ClickButton(){
 		
-		GameObject.Find("Image").GetComponent<Image>().sprite = bild[spaknummer+1];
-		
-		xpos_max=0;
+		xpos_max=-1;
 		for (int axisnummer = 1; axisnummer <= 20; axisnummer++) {
 			string tempstring = "joyaxis0" + axisnummer.ToString();
 			xpos = Input.GetAxis (tempstring);
@@ -106,6 +104,11 @@ public class kontrollscript : MonoBehaviour {
 			}
 			dx[axisnummer]=0;
 		}
+		if (xpos_max<0){	// no axis moved enough
+			return;
+		}
+		
+		GameObject.Find("Image").GetComponent<Image>().sprite = bild[spaknummer+1];
 		
 		PlayerPrefs.SetInt(joystick_spak_namn[spaknummer],objekt_max_axisnummer);
 		PlayerPrefs.SetInt(joystick_spak_namn[spaknummer]+"_invertera",objekt_xpos_invertera);
