@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: the objects of a scene and the components that src/s reads and writes.
+// Stands in for the Unity engine: the objects of a scene and the components that the scripts in src read and write.
 // No physics and no rendering: a Rigidbody only adds up the force and torque that it is given.
 using System;
 using System.Collections.Generic;

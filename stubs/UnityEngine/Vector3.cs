@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: the value types that src/s uses.
+// Stands in for the Unity engine: the value types that the scripts in src use.
 using System;
 
 namespace UnityEngine
