@@ -119,10 +119,10 @@ public class menu_guimanagerscript : MonoBehaviour {
 		float kvalitet_gradtal;
 		kvalitet_gradtal= kvalitetadd*60;
 		
-		float trots_metoden;
-		trots_metoden=(kvalitet_gradtal-spinner_gradtal)/11;
+		float spinner_steg;
+		spinner_steg=(kvalitet_gradtal-spinner_gradtal)/11;
 		
-		spinner_gradtal=spinner_gradtal+trots_metoden;
+		spinner_gradtal=spinner_gradtal+spinner_steg;
 
 		
 		
@@ -159,11 +159,11 @@ public class menu_guimanagerscript : MonoBehaviour {
 			righthorizontal=-righthorizontal;
 		}
 		
-		Vector3 moveit = new Vector3(-lefthorizontal*4-20.5f, leftvertical*4-16,0);
-		Vector3 moveobject2 = new Vector3(-righthorizontal*4+8.5f, rightvertical*4-27,0);
+		Vector3 leftstick_position = new Vector3(-lefthorizontal*4-20.5f, leftvertical*4-16,0);
+		Vector3 rightstick_position = new Vector3(-righthorizontal*4+8.5f, rightvertical*4-27,0);
 		
-		GameObject.Find("joy_stick_left").GetComponent<Image>().transform.localPosition = moveit;
-		GameObject.Find("joy_stick_right").GetComponent<Image>().transform.localPosition = moveobject2;
+		GameObject.Find("joy_stick_left").GetComponent<Image>().transform.localPosition = leftstick_position;
+		GameObject.Find("joy_stick_right").GetComponent<Image>().transform.localPosition = rightstick_position;
 		
 		
 		
