@@ -125,9 +125,9 @@ public class kontrollscript : MonoBehaviour {
 		PlayerPrefs.SetInt(joystick_spak_namn[spaknummer]+"_multiplicera",multiplicera);
 
 		
-		string minster="Text" + objekt_max_axisnummer.ToString();
+		string axisnamn="Text" + objekt_max_axisnummer.ToString();
 		
-		GameObject.Find(minster).GetComponent<Text>().color=new Color32(33,88,33,255);
+		GameObject.Find(axisnamn).GetComponent<Text>().color=new Color32(33,88,33,255);
 		
 		spaknummer++;
 		if (spaknummer>=4){
