@@ -167,7 +167,6 @@ public class addforce : MonoBehaviour{
 		
 
 		
-		//Now it's time for control-system-agnostic input integration section
 
 		if (keyb_input==0){
           
@@ -403,12 +402,12 @@ public class addforce : MonoBehaviour{
 
             if (xpitch<0) {
                 xpitch=-xpitch;
-            };
+            }
 
             if (xroll<0) {
                 xroll=-xroll;
-            };
-        };
+            }
+        }
 
         
 
