@@ -62,7 +62,7 @@ public static class Player
 		}
 		if (level == 1) {
 			kontrollscript setup = new kontrollscript();
-			for (int i = 0; i < 5; i++) {
+			for (int i = 0; i < setup.bild.Length; i++) {
 				setup.bild[i] = Blank("bild" + i);
 			}
 			Add("setup", setup);
